@@ -4,7 +4,7 @@ namespace HtmlValidation
 {
     public abstract class State : IState
     {
-        // Even though p# requires accessors, the mValues
+        // Even though C# requires accessors, the mValues
         //  object itself stays the same.
         //  so you can dot into the object that has
         //  all the public properties of the state
